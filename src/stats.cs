@@ -14,4 +14,8 @@ public class stats : MonoBehaviour {
             PlayerPrefs.SetInt("Max Days Survived", skyDome.gameObject.GetComponent<TOD_Sky>().Cycle.Day);
         }
 	}
+
+	void OnApplicationQuit () {
+		WriteStats();
+	}
 }
