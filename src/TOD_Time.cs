@@ -50,7 +50,7 @@ public class TOD_Time : MonoBehaviour
                 // This uses the current month and year, so February follows leap years.
                 int daysInMonth = DateTime.DaysInMonth(sky.Cycle.Year, sky.Cycle.Month);
 
-                if (++sky.Cycle.Day > daysInMonth)
+                if (sky.Cycle.Day > daysInMonth)
                 {
                     sky.Cycle.Day = 1;
 

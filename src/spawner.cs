@@ -19,8 +19,9 @@ public class spawner : MonoBehaviour {
         {
             // Integer Random.Range excludes its upper bound, so the x and z offsets fall in 1 to
             // 10 and the y offset in 1 to 3.
+            Transform point = points[Random.Range(0, points.Length)];
             Transform clone = Instantiate(enemy[Random.Range(0, enemy.Length)],
-                            new Vector3(points[Random.Range(0, points.Length)].position.x + Random.Range(1,11), points[Random.Range(0, points.Length)].position.y + Random.Range(1, 4), points[Random.Range(0, points.Length)].position.z + Random.Range(1, 11)),
+                            new Vector3(point.position.x + Random.Range(1,11), point.position.y + Random.Range(1, 4), point.position.z + Random.Range(1, 11)),
                              Quaternion.identity) as Transform;
             // The count above only rises because clones are parented here; without it, spawning
             // would never stop.
