@@ -102,8 +102,8 @@ public static class Program
 	{
 		if (Application.loadedLevel == 0)
 			return menu.zombieskilled.text + ", " + menu.maxdays.text;
-		var (cycle, mouse, audio) = (sky.Cycle, Input.mousePosition, car.audio);
-		float height = ground.terrainData.GetHeights((int)(mouse.x / 500 * 513), (int)(mouse.y / 500 * 513), 1, 1)[0, 0];
+		var (cycle, mouse, audio, data) = (sky.Cycle, Input.mousePosition, car.audio, ground.terrainData);
+		float height = data.GetHeights((int)(mouse.x / data.size.x * data.heightmapWidth), (int)(mouse.y / data.size.z * data.heightmapHeight), 1, 1)[0, 0];
 		return $"{(car.enabled ? "in car" : "on foot")}, torque {car.back1.motorTorque}, steer {car.front1.steerAngle}, brake {car.back1.brakeTorque}, engine " +
 			$"{(audio.isPlaying ? "on" : "off")} {audio.pitch}, zombies {spawn.enemies.childCount}, {cycle.Year}-{cycle.Month:00}-{cycle.Day:00} " +
 			$"{cycle.Hour:00.0}h, ground {height:0.000}, kills {PlayerPrefs.GetInt("Zombies Killed")}";
