@@ -16,8 +16,7 @@ public class carControl : MonoBehaviour {
 	void Awake(){
 		// This removes the Rigidbody from every GameObject in the scene, not only this car.
 		if(Network.isClient){
-			Object[] objects = FindObjectsOfType(typeof(GameObject));
-			foreach (GameObject go in objects) {
+			foreach (GameObject go in FindObjectsOfType(typeof(GameObject))) {
 				Destroy(go.rigidbody);
 			}
 		}
